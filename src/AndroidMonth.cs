@@ -1,0 +1,30 @@
+/// <summary>
+/// Months are zero-based: JANUARY is 0, so add one to get a 1–12 month number.
+/// </summary>
+public enum AndroidMonth
+{
+	JANUARY = 0,
+
+	FEBRUARY = 1,
+
+	MARCH = 2,
+
+	APRIL = 3,
+
+	MAY = 4,
+
+	JUNE = 5,
+
+	JULY =  6,
+
+	AUGUST = 7,
+
+	SEPTEMBER = 8,
+
+	OCTOBER = 9,
+
+	NOVEMBER = 10,
+
+	DECEMBER = 11
+
+}

@@ -1,0 +1,6 @@
+using System;
+
+/**
+ * Delegate used for callbacks without arguments
+ * */
+public delegate void EventHandlerFunction();
