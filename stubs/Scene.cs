@@ -39,6 +39,9 @@ namespace UnityEngine {
 		/// <summary>An object outside the scene, to be copied by Instantiate.</summary>
 		public static GameObject Prefab(string name) { return new GameObject(name, false); }
 
+		/// <summary>A transform's children, in the order they were attached.</summary>
+		public static Transform[] Children(Transform t) { return t.children.ToArray(); }
+
 		/// <summary>Loads a level now, as Application.LoadLevel does after a frame.</summary>
 		public static void Load(string name) { Application.LoadLevel(name); Scene.LoadPending(); }
 
@@ -115,6 +118,13 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) Send(b, message, arg);
 		}
 
+		/// <summary>Mouse messages go to the started, enabled behaviours.</summary>
+		private static void SendMouse(GameObject go, string message) {
+			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) {
+				if (b.started && b.enabled && !b.destroyed) Send(b, message);
+			}
+		}
+
 		internal static void Step(float dt) {
 			Time.deltaTime = dt;
 			Time.time += dt;
@@ -180,19 +190,19 @@ namespace UnityEngine {
 			Collider2D under = ColliderAt(world);
 			GameObject over = under == null ? null : under.gameObject;
 			if (!ReferenceEquals(over, hovered)) {
-				if (hovered != null) SendToObject(hovered, "OnMouseExit");
-				if (over != null) SendToObject(over, "OnMouseEnter");
+				if (hovered != null) SendMouse(hovered, "OnMouseExit");
+				if (over != null) SendMouse(over, "OnMouseEnter");
 				hovered = over;
 			}
-			if (over != null) SendToObject(over, "OnMouseOver");
+			if (over != null) SendMouse(over, "OnMouseOver");
 			if (Input.GetMouseButtonDown(0) && over != null) {
 				pressed = over;
-				SendToObject(over, "OnMouseDown");
+				SendMouse(over, "OnMouseDown");
 			}
 			if (Input.GetMouseButtonUp(0) && pressed != null) {
 				GameObject p = pressed;
 				pressed = null;
-				if (!p.destroyed) SendToObject(p, "OnMouseUp");
+				if (!p.destroyed) SendMouse(p, "OnMouseUp");
 			}
 		}
 
