@@ -201,7 +201,7 @@ public class game_information_script : MonoBehaviour {
 					var key="is_end_shown";
 					if(PlayerPrefs.GetInt(key,0)==0)
 					{
-						PlayerPrefs.SetInt(key,0);
+						PlayerPrefs.SetInt(key,1);
 						ssObject.Open("end",-1);
 						isOpenWin=false;
 					}

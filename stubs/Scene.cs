@@ -20,7 +20,10 @@ namespace UnityEngine {
 
 		/// <summary>Empties the scene, the input and the clock; PlayerPrefs are kept.</summary>
 		public static void Reset(int seed = 1) {
-			foreach (GameObject o in Scene.objects) o.destroyed = true;
+			foreach (GameObject o in Scene.objects) {
+				o.destroyed = true;
+				foreach (Component c in o.components) c.destroyed = true;
+			}
 			Scene.objects.Clear();
 			Scene.Clear();
 			scenes.Clear();
@@ -128,11 +131,15 @@ namespace UnityEngine {
 		internal static void Step(float dt) {
 			Time.deltaTime = dt;
 			Time.time += dt;
-			foreach (MonoBehaviour b in Behaviours()) {
-				if (!b.started && b.enabled && Live(b)) {
-					b.started = true;
-					Send(b, "OnEnable");
-					Send(b, "Start");
+			// behaviours created by another's Start start in the same frame
+			for (bool any = true; any; ) {
+				any = false;
+				foreach (MonoBehaviour b in Behaviours()) {
+					if (!b.started && b.enabled && Live(b)) {
+						b.started = any = true;
+						Send(b, "OnEnable");
+						Send(b, "Start");
+					}
 				}
 			}
 			foreach (MonoBehaviour b in Behaviours()) {
