@@ -122,7 +122,7 @@ public class Level {
 		return d;
 	}
 
-	static T Button<T>(string name, float x, float y, Transform parent) where T : button_script, new() {
+	public static T Button<T>(string name, float x, float y, Transform parent) where T : button_script, new() {
 		GameObject go = Obj(name, x, y, -6, parent);
 		Sprite(go);
 		Box(go, 1, 1);
