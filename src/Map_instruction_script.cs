@@ -82,11 +82,10 @@ public class map_instruction_script : MonoBehaviour {
 	public void CloseMainInstruction () {
 		isSomeOpened = false;
 		frame.Close ();
-		// isOrOpened is never reset here, so once set, later closes keep calling Close on the two
-		// "or" texts.
 		if (isOrOpened) {
 			orText.Close ();
 			elseLevelText.Close ();
+			isOrOpened = false;
 		}
 		if (isMainInstrOpened) {
 			mainInstruction.Close ();

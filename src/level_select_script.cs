@@ -30,7 +30,7 @@ public class level_select_script : MonoBehaviour {
 		items = new level_select_item_script[levelsCount];
 		Vector3 pos = new Vector3();
 		for (int i = 0; i < levelsCount; i++) {
-			string lvlPref = string.Format("level_{0}_enable", i+1);
+			string lvlPref = string.Format("level_{0}_unlocked", i+1);
 			if (PlayerPrefs.GetInt(lvlPref, 0) != 0 || isAllOpen) {
 				enableCounter++;
 				pos = transform.position;
