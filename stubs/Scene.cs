@@ -18,14 +18,13 @@ namespace UnityEngine {
 		/// <summary>Exceptions thrown by the scripts' messages; Unity logs them and goes on.</summary>
 		public static List<Exception> errors = new List<Exception>();
 
-		/// <summary>Empties the scene, the input and the clock; PlayerPrefs are kept.</summary>
+		/// <summary>Unloads the scene (OnDisable, OnDestroy), empties the input and the clock;
+		/// PlayerPrefs are kept.</summary>
 		public static void Reset(int seed = 1) {
-			foreach (GameObject o in Scene.objects) {
-				o.destroyed = true;
-				foreach (Component c in o.components) c.destroyed = true;
-			}
-			Scene.objects.Clear();
 			Scene.Clear();
+			foreach (GameObject o in Scene.objects.ToList()) {
+				if (!o.destroyed) Scene.DestroyTree(o.transform);
+			}
 			scenes.Clear();
 			levels = new string[0];
 			quit = false;
@@ -234,7 +233,7 @@ namespace UnityEngine {
 			}
 		}
 
-		private static void DestroyTree(Transform t) {
+		internal static void DestroyTree(Transform t) {
 			foreach (Transform child in t.children.ToList()) DestroyTree(child);
 			foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToList()) {
 				if (b.started && b.enabled) Send(b, "OnDisable");

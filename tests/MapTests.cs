@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>Jobs 6, 7 and 8: the map, level select, intro and end screens.</summary>
 public class MapTests {
-	private class Map {
+	public class Map {
 		public Level level;
 		public Transform camera;
 		public map_game_info_script gInf;
@@ -20,7 +20,7 @@ public class MapTests {
 		return d;
 	}
 
-	private static T PopupButton<T>(string name, float x, float y) where T : MonoBehaviour, new() {
+	public static T PopupButtonFor<T>(string name, float x, float y) where T : MonoBehaviour, new() {
 		GameObject go = Level.Obj(name, x, y, -8);
 		Level.Sprite(go);
 		Level.Box(go, 1, 1);
@@ -42,7 +42,7 @@ public class MapTests {
 	}
 
 	/// <summary>The map scene: five markers, the popup and its buttons, the draggable map.</summary>
-	private static Map MapScene(bool firstVisit = false) {
+	public static Map MapScene(bool firstVisit = false) {
 		if (!firstVisit) PlayerPrefs.SetInt("show_instraction)", 1);
 		Map map = new Map();
 		map.level = MenuTests.Menu();
@@ -80,12 +80,12 @@ public class MapTests {
 		ins.buyForAntalOnlyText = Popup("buy_only_for_coins", p);
 		ins.orText = Popup("or", p);
 		ins.elseLevelText = Popup("else_level", p, 10);
-		ins.okButton = PopupButton<map_ok_button_script>("ok", 1, -3);
+		ins.okButton = PopupButtonFor<map_ok_button_script>("ok", 1, -3);
 		ins.okButton.instruction = ins;
 		ins.okButton.camera = map.camera;
-		ins.cancelButton = PopupButton<map_cancel_button_script>("cancel", -1, -3);
+		ins.cancelButton = PopupButtonFor<map_cancel_button_script>("cancel", -1, -3);
 		ins.cancelButton.instruction = ins;
-		ins.buyButton = PopupButton<map_buy_button_script>("buy", 0, -3);
+		ins.buyButton = PopupButtonFor<map_buy_button_script>("buy", 0, -3);
 		ins.buyButton.instruction = ins;
 
 		map.level1 = Marker(map, "level_1", -2, "-", 0);
@@ -115,7 +115,7 @@ public class MapTests {
 		return map;
 	}
 
-	private static bool Shown(dialog_script d) { return d.transform.localScale.x > 0; }
+	public static bool Shown(dialog_script d) { return d.transform.localScale.x > 0; }
 
 	private static void Drag(Vector2 from, Vector2 to) {
 		Host.Mouse(Host.ToScreen(from), true);
@@ -293,10 +293,10 @@ public class MapTests {
 		select.speed = 4;
 		select.prefabLevelItem = prefab;
 		select.scenesName = Enumerable.Range(1, 8).Select(i => "pre_level" + i).ToArray();
-		left = PopupButton<move_object_script>("left", -3, 3);
+		left = PopupButtonFor<move_object_script>("left", -3, 3);
 		left.movingObject = select;
 		left.moveDist = -1;
-		right = PopupButton<move_object_script>("right", 3, 3);
+		right = PopupButtonFor<move_object_script>("right", 3, 3);
 		right.movingObject = select;
 		right.moveDist = 1;
 		return select;
