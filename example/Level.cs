@@ -83,6 +83,17 @@ public class Level {
 		return Add<part_script>(boom);
 	}
 
+	/// <summary>The shot of enemies and canons, tagged so that shots pass each other.</summary>
+	public static canon_wizbang_script EnemyShot() {
+		GameObject shot = Host.Prefab("enemy_wizbang");
+		shot.tag = "canon_wizbang_object";
+		Sprite(shot);
+		Box(shot, 0.2f, 0.2f, true);
+		canon_wizbang_script wizbang = Add<canon_wizbang_script>(shot);
+		wizbang.boom = Boom();
+		return wizbang;
+	}
+
 	public number_script Number(string name, float x, float y, Transform parent) {
 		GameObject digit = Host.Prefab("digit");
 		Sprite(digit);
@@ -253,11 +264,7 @@ public class Level {
 		enemy.headItems = new[] { Obj("enemy_head", 3.5f, -4.3f, -1, en.transform).transform };
 		enemy.area = Add<move_area_script>(en);
 		enemy.area.borders = new Collider2D[0];
-		GameObject enemyShot = Host.Prefab("enemy_wizbang");
-		Sprite(enemyShot);
-		Box(enemyShot, 0.2f, 0.2f, true);
-		enemy.prefabWizbang = Add<canon_wizbang_script>(enemyShot);
-		enemy.prefabWizbang.boom = Boom();
+		enemy.prefabWizbang = EnemyShot();
 		camera.enemys = new[] { en.transform };
 	}
 

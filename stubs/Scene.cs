@@ -41,6 +41,11 @@ namespace UnityEngine {
 		/// <summary>An object outside the scene, to be copied by Instantiate.</summary>
 		public static GameObject Prefab(string name) { return new GameObject(name, false); }
 
+		/// <summary>The live components of a type in the scene, in creation order.</summary>
+		public static T[] Objects<T>() where T : Component {
+			return Scene.objects.Where(o => !o.destroyed).SelectMany(o => o.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
+		}
+
 		/// <summary>A transform's children, in the order they were attached.</summary>
 		public static Transform[] Children(Transform t) { return t.children.ToArray(); }
 
