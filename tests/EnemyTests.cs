@@ -53,7 +53,7 @@ public class EnemyTests {
 		return portals;
 	}
 
-	private static Level Quiet(Action<Level> setup = null) {
+	public static Level Quiet(Action<Level> setup = null) {
 		return LevelTests.Play(l => {
 			l.enemy.isFreeze = true;
 			l.enemy.transform.position = new Vector3(-30, -30, -1);
