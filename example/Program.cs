@@ -24,9 +24,8 @@ public static class Program {
 		Host.Run(4);
 		game_information_script gInf = level.gInf;
 		Console.WriteLine(gInf.isGameOver ? (gInf.isWin ? "won" : "lost") : "still playing");
-		int time = level.Read(gInf.clockSc.minNum) * 60 + level.Read(gInf.clockSc.secNum);
-		int left = level.Read(gInf.clock.minNum) * 60 + level.Read(gInf.clock.secNum);
-		Console.WriteLine("clock: {0} s left, {1} s played", left, time);
+		Console.WriteLine("clock: {0} s left", level.Read(gInf.clock.minNum) * 60 + level.Read(gInf.clock.secNum));
+		if (gInf.isWin) Console.WriteLine("time in the result window: {0} s", level.Read(gInf.clockSc.minNum) * 60 + level.Read(gInf.clockSc.secNum));
 		Console.WriteLine("score: {0}", level.Read(gInf.scoreValue));
 		Console.WriteLine("stars: {0}", PlayerPrefs.GetInt(Level.Name + "_stars"));
 		Console.WriteLine("best score: {0}", PlayerPrefs.GetInt(Level.Name + "_best_score"));

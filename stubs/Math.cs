@@ -42,7 +42,6 @@ namespace UnityEngine {
 	/// <summary>A rotation kept as its Euler angles, each wrapped into [0, 360).</summary>
 	public struct Quaternion {
 		private Vector3 angles;
-		public static Quaternion identity { get { return new Quaternion(); } }
 		public static Quaternion Euler(float x, float y, float z) {
 			Quaternion q = new Quaternion();
 			q.angles = new Vector3(Wrap(x), Wrap(y), Wrap(z));
