@@ -140,16 +140,12 @@ namespace UnityEngine {
 	public class Sprite : Object {
 	}
 
-	public class Renderer : Component {
-		public bool enabled = true;
-	}
-
-	public class SpriteRenderer : Renderer {
+	public class SpriteRenderer : Component {
 		public Sprite sprite;
 		public Color color = Color.white;
 	}
 
-	public class LineRenderer : Renderer {
+	public class LineRenderer : Component {
 		public Vector3[] points = new Vector3[0];
 		public void SetVertexCount(int count) { Array.Resize(ref points, count); }
 		public void SetPosition(int index, Vector3 position) { points[index] = position; }
@@ -245,7 +241,8 @@ namespace UnityEngine {
 	public static class Application {
 		public static string loadedLevelName { get; internal set; } = "";
 		public static void LoadLevel(string name) { Scene.levelToLoad = name; }
-		public static void LoadLevel(int index) { Scene.levelToLoad = index < Host.levels.Length ? Host.levels[index] : index.ToString(); }
+		/// <summary>No build list here: the level's name is its index.</summary>
+		public static void LoadLevel(int index) { Scene.levelToLoad = index.ToString(); }
 		public static void Quit() { Host.quit = true; }
 	}
 

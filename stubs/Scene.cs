@@ -11,8 +11,6 @@ namespace UnityEngine {
 	public static class Host {
 		/// <summary>Scene builders by level name, called after a level is loaded.</summary>
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		/// <summary>Level names by build index, for Application.LoadLevel(int).</summary>
-		public static string[] levels = new string[0];
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quit;
 		/// <summary>Exceptions thrown by the scripts' messages; Unity logs them and goes on.</summary>
@@ -26,7 +24,6 @@ namespace UnityEngine {
 				if (!o.destroyed) Scene.DestroyTree(o.transform);
 			}
 			scenes.Clear();
-			levels = new string[0];
 			quit = false;
 			errors.Clear();
 			Time.time = 0;
@@ -182,8 +179,8 @@ namespace UnityEngine {
 			}
 			foreach ((Collider2D a, Collider2D b) in contacts.Where(p => !now.Contains(p)).ToList()) {
 				if (!a.isTrigger && !b.isTrigger) continue;
-				if (Live(b)) SendToObject(a.gameObject, "OnTriggerExit2D", b);
-				if (Live(a)) SendToObject(b.gameObject, "OnTriggerExit2D", a);
+				if (Live(a)) SendToObject(a.gameObject, "OnTriggerExit2D", b);
+				if (Live(b)) SendToObject(b.gameObject, "OnTriggerExit2D", a);
 			}
 			contacts = now;
 		}
