@@ -158,7 +158,7 @@ using OnePF;
             }
             // There is no overflow check. Buy buttons are turned off once the balance passes
             // 900000, which keeps the total far from the int limit.
-            antal = antal + add_antal;
+            antal = PlayerPrefs.GetInt("antal_count", 0) + add_antal;
             PlayerPrefs.SetInt("antal_count", antal);
             if (toDel)
             {

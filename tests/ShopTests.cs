@@ -103,6 +103,25 @@ public class ShopTests {
 		Assert.True(s.level.pause.enable);
 	}
 
+	[Fact]
+	public void APaidPackAddsToTheCoinsLeftAfterALevelIsBoughtOnTheMap() {
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("level_1_best_score", 100);
+		PlayerPrefs.SetInt("antal_count", 250);
+		MapTests.Map map = MapTests.MapScene();
+		Shop s = ShopScene(map.level);
+		Host.Step();
+		Host.Tap(map.shop.transform.position);
+		Host.Run(2);
+		Host.Tap(map.instruction.buyButton.transform.position);
+		Assert.Equal(50, PlayerPrefs.GetInt("antal_count"));
+		Host.Run(1);
+		Host.Tap(s.open.transform.position);
+		OpenIAB.PayNextPurchase();
+		Host.Tap(s.packs[0].transform.position);
+		Assert.Equal(200, PlayerPrefs.GetInt("antal_count"));
+	}
+
 	private class Skins {
 		public skin_game_info_script gInf;
 		public skin_item_script[] items;
