@@ -176,19 +176,26 @@ public class EnemyTests {
 		Assert.Equal(landed, adui.transform.position);
 	}
 
-	[Fact]
-	public void LorisArrowsOrbitItEndTheLevelOnTheHeroAndGoWhenItDies() {
-		Level level = Quiet();
+	/// <summary>A standing lori at (2, 3) with one death arrow on a pivot, as the editor nests them.</summary>
+	private static death_arr_script LoriWithArrow(Level level, float radius) {
 		lori_enemy_script lori = Enemy<lori_enemy_script>(level, 2, 3);
 		lori.speed = 0;
 		GameObject pivot = Level.Obj("pivot", 2, 3, -1, lori.transform);
 		GameObject arrow = Level.Obj("death_arrow", 2, 4, -1, pivot.transform);
 		Level.Box(arrow, 0.3f, 0.3f, true);
 		death_arr_script arr = Level.Add<death_arr_script>(arrow);
-		arr.radius = 1.5f;
+		arr.radius = radius;
 		lori.ships = new[] { arr };
+		return arr;
+	}
+
+	[Fact]
+	public void LorisArrowsOrbitItEndTheLevelOnTheHeroAndGoWhenItDies() {
+		Level level = Quiet();
+		death_arr_script arr = LoriWithArrow(level, 1.5f);
+		lori_enemy_script lori = arr.transform.parent.parent.GetComponent<lori_enemy_script>();
 		Host.Run(0.5f);
-		Assert.Equal(1.5f, Vector3.Distance(arrow.transform.position, lori.transform.position), 2);
+		Assert.Equal(1.5f, Vector3.Distance(arr.transform.position, lori.transform.position), 2);
 		Assert.Equal(45, arr.angle, 0);
 		lori.Damage(lori.health);
 		Host.Run(0.5f);
@@ -197,15 +204,8 @@ public class EnemyTests {
 		Assert.False(level.gInf.isGameOver);
 
 		level = Quiet();
-		lori = Enemy<lori_enemy_script>(level, 2, 3);
-		lori.speed = 0;
-		pivot = Level.Obj("pivot", 2, 3, -1, lori.transform);
-		arrow = Level.Obj("death_arrow", 2, 4, -1, pivot.transform);
-		Level.Box(arrow, 0.3f, 0.3f, true);
-		arr = Level.Add<death_arr_script>(arrow);
-		lori.ships = new[] { arr };
-		lori.transform.position = level.hero.transform.position + new Vector3(0, -2, 0);
-		arr.radius = 2;
+		arr = LoriWithArrow(level, 2);
+		arr.transform.parent.parent.position = level.hero.transform.position + new Vector3(0, -2, 0);
 		Host.Run(0.5f);
 		Assert.True(level.gInf.isGameOver);
 	}
