@@ -186,7 +186,7 @@ using UnityEngine;
                         {
                             rotateTo = 360f + rotateTo;
                         }
-                        if (rotateTo > 360f)
+                        if (rotateTo >= 360f)
                         {
                             rotateTo = rotateTo - 360f;
                         }

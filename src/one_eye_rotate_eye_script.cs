@@ -44,7 +44,7 @@ public class one_eye_rotate_eye_script : MonoBehaviour {
 					rotateTo = 360 + rotateTo;
 				}
 
-				if (rotateTo > 360) {
+				if (rotateTo >= 360) {
 					rotateTo = rotateTo - 360;
 				}
 			}

@@ -167,7 +167,7 @@ if (rotateTo < 0)
 {
 rotateTo = 360 + rotateTo;
 }
-if (rotateTo > 360)
+if (rotateTo >= 360)
 {
 rotateTo = rotateTo - 360;
 }

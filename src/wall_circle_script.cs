@@ -60,7 +60,7 @@ public class wall_circle_script : MonoBehaviour {
 					else rotateTo+=rotationSpeed*Time.deltaTime;
 					
 					if(rotateTo<0)rotateTo=360+rotateTo;
-					if(rotateTo>360)rotateTo=rotateTo-360;
+					if(rotateTo>=360)rotateTo=rotateTo-360;
 				}
 			}
 			else

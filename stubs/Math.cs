@@ -62,9 +62,6 @@ namespace UnityEngine {
 	public struct Bounds {
 		public Vector3 center, size;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public bool Contains(Vector2 p) {
-			return Math.Abs(p.x - center.x) < size.x / 2 && Math.Abs(p.y - center.y) < size.y / 2;
-		}
 		public bool Intersects(Bounds o) {
 			return Math.Abs(center.x - o.center.x) * 2 <= size.x + o.size.x && Math.Abs(center.y - o.center.y) * 2 <= size.y + o.size.y;
 		}

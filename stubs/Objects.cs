@@ -165,47 +165,80 @@ namespace UnityEngine {
 
 	public class Collider2D : Behaviour {
 		public bool isTrigger;
-		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		public virtual bool OverlapPoint(Vector2 point) { return bounds.Contains(point); }
-	}
+		/// <summary>The outline in world space; a plain collider has none.</summary>
+		internal virtual Vector2[] Shape() { return new Vector2[0]; }
 
-	public class BoxCollider2D : Collider2D {
-		public Vector2 size = new Vector2(1, 1);
-		/// <summary>The size times the object's own scale, centred on its position.</summary>
-		public override Bounds bounds {
-			get {
-				Vector3 s = transform.localScale;
-				return new Bounds(transform.position, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
-			}
-		}
-	}
-
-	public class PolygonCollider2D : Collider2D {
-		public Vector2[] points = new Vector2[0];
-		public void SetPath(int index, Vector2[] path) { points = (Vector2[])path.Clone(); }
-
-		/// <summary>The path in world space: local points turned by the z rotation.</summary>
-		private Vector2[] World() {
+		/// <summary>Local points turned by the object's z rotation and placed at its position.</summary>
+		internal Vector2[] World(Vector2[] local) {
 			float a = transform.eulerAngles.z * Mathf.Deg2Rad;
 			Vector3 p = transform.position;
-			return points.Select(v => new Vector2(p.x + v.x * Mathf.Cos(a) - v.y * Mathf.Sin(a), p.y + v.x * Mathf.Sin(a) + v.y * Mathf.Cos(a))).ToArray();
+			return local.Select(v => new Vector2(p.x + v.x * Mathf.Cos(a) - v.y * Mathf.Sin(a), p.y + v.x * Mathf.Sin(a) + v.y * Mathf.Cos(a))).ToArray();
 		}
-		public override Bounds bounds {
+
+		public Bounds bounds {
 			get {
-				Vector2[] w = World();
-				if (w.Length == 0) return base.bounds;
+				Vector2[] w = Shape();
+				if (w.Length == 0) return new Bounds(transform.position, Vector3.zero);
 				float minX = w.Min(v => v.x), maxX = w.Max(v => v.x), minY = w.Min(v => v.y), maxY = w.Max(v => v.y);
 				return new Bounds(new Vector3((minX + maxX) / 2, (minY + maxY) / 2, transform.position.z), new Vector3(maxX - minX, maxY - minY, 0));
 			}
 		}
-		public override bool OverlapPoint(Vector2 p) {
-			Vector2[] w = World();
+
+		private static bool HasArea(Vector2[] w) {
+			float area = 0;
+			for (int i = 0, j = w.Length - 1; i < w.Length; j = i++) area += w[j].x * w[i].y - w[i].x * w[j].y;
+			return Math.Abs(area) > 1e-6f;
+		}
+
+		private static bool Inside(Vector2[] w, Vector2 p) {
 			bool inside = false;
 			for (int i = 0, j = w.Length - 1; i < w.Length; j = i++) {
 				if ((w[i].y > p.y) != (w[j].y > p.y) && p.x < (w[j].x - w[i].x) * (p.y - w[i].y) / (w[j].y - w[i].y) + w[i].x) inside = !inside;
 			}
 			return inside;
 		}
+
+		private static float Side(Vector2 a, Vector2 b, Vector2 p) { return (b.x - a.x) * (p.y - a.y) - (b.y - a.y) * (p.x - a.x); }
+
+		private static bool Cross(Vector2 a, Vector2 b, Vector2 c, Vector2 d) {
+			if (Math.Max(a.x, b.x) < Math.Min(c.x, d.x) || Math.Max(c.x, d.x) < Math.Min(a.x, b.x)) return false;
+			if (Math.Max(a.y, b.y) < Math.Min(c.y, d.y) || Math.Max(c.y, d.y) < Math.Min(a.y, b.y)) return false;
+			return Side(a, b, c) * Side(a, b, d) <= 0 && Side(c, d, a) * Side(c, d, b) <= 0;
+		}
+
+		public bool OverlapPoint(Vector2 point) {
+			Vector2[] w = Shape();
+			return HasArea(w) && Inside(w, point);
+		}
+
+		/// <summary>The shapes overlap: a corner of one inside the other, or two edges crossing.
+		/// A shape with no area touches nothing.</summary>
+		internal bool Touches(Collider2D other) {
+			Vector2[] a = Shape(), b = other.Shape();
+			if (!HasArea(a) || !HasArea(b) || !bounds.Intersects(other.bounds)) return false;
+			if (a.Any(p => Inside(b, p)) || b.Any(p => Inside(a, p))) return true;
+			for (int i = 0, j = a.Length - 1; i < a.Length; j = i++) {
+				for (int k = 0, l = b.Length - 1; k < b.Length; l = k++) if (Cross(a[j], a[i], b[l], b[k])) return true;
+			}
+			return false;
+		}
+	}
+
+	public class BoxCollider2D : Collider2D {
+		public Vector2 size = new Vector2(1, 1);
+		/// <summary>The size times the object's own scale, centred on its position and turned by its z rotation.</summary>
+		internal override Vector2[] Shape() {
+			Vector3 s = transform.localScale;
+			float x = size.x * s.x / 2, y = size.y * s.y / 2;
+			return World(new[] { new Vector2(-x, -y), new Vector2(x, -y), new Vector2(x, y), new Vector2(-x, y) });
+		}
+	}
+
+	public class PolygonCollider2D : Collider2D {
+		public Vector2[] points = new Vector2[0];
+		public void SetPath(int index, Vector2[] path) { points = (Vector2[])path.Clone(); }
+		/// <summary>The path in world space: local points turned by the z rotation.</summary>
+		internal override Vector2[] Shape() { return World(points); }
 	}
 
 	public class Collision2D {

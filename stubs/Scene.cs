@@ -165,7 +165,7 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider2D a = colliders[i], b = colliders[j];
-					if (Related(a.transform, b.transform) || !a.bounds.Intersects(b.bounds)) continue;
+					if (Related(a.transform, b.transform) || !a.Touches(b)) continue;
 					now.Add((a, b));
 					if (contacts.Contains((a, b))) continue;
 					if (a.isTrigger || b.isTrigger) {
