@@ -176,6 +176,28 @@ public class EnemyTests {
 		Assert.Equal(landed, adui.transform.position);
 	}
 
+	[Fact]
+	public void AduiKeepsWalkingAfterAPortalSendsItToThePortalItEntered() {
+		Level level = Quiet(l => l.hero.transform.position = new Vector3(-30, 30, -1));
+		adui_enemy_script adui = Enemy<adui_enemy_script>(level, 0.5f, 3);
+		portal_enemy_script[] portals = Portals(adui);
+		Vector3 last = adui.transform.position;
+		bool sentBack = false;
+		int lastSend = 0;
+		for (int i = 1; i <= 30 * 12; i++) {
+			Host.Step();
+			if (Vector3.Distance(last, adui.transform.position) > 0.3f) {
+				Func<Vector3, portal_enemy_script> nearest = at => portals.OrderBy(p => Vector3.Distance(p.transform.position, at)).First();
+				sentBack |= nearest(last) == nearest(adui.transform.position);
+				lastSend = i;
+			}
+			last = adui.transform.position;
+		}
+		Assert.True(sentBack);
+		// a walk to the other portal and a ring of shots take about 3.5 s
+		Assert.InRange(lastSend, 30 * 8, 30 * 12);
+	}
+
 	/// <summary>A standing lori at (2, 3) with one death arrow on a pivot, as the editor nests them.</summary>
 	private static death_arr_script LoriWithArrow(Level level, float radius) {
 		lori_enemy_script lori = Enemy<lori_enemy_script>(level, 2, 3);
@@ -321,14 +343,15 @@ public class EnemyTests {
 	public void TheOneEyesEyeTurns() {
 		Quiet();
 		GameObject eye = Level.Obj("eye", 0, 0);
-		eye.transform.rotation = Quaternion.Euler(0, 0, 10);
+		eye.transform.rotation = Quaternion.Euler(0, 0, 300);
 		one_eye_rotate_eye_script turn = Level.Add<one_eye_rotate_eye_script>(eye);
-		turn.rotationSpeed = 70;
+		// one degree a frame lands exactly on 360 on the way
+		turn.rotationSpeed = 30;
 		turn.isOnClockRotated = false;
-		Host.Run(1);
-		Assert.Equal(80, eye.transform.eulerAngles.z, 0);
+		Host.Run(3);
+		Assert.Equal(30, eye.transform.eulerAngles.z, 0);
 		turn.isOnClockRotated = true;
 		Host.Run(2);
-		Assert.Equal(300, eye.transform.eulerAngles.z, 0);
+		Assert.Equal(330, eye.transform.eulerAngles.z, 0);
 	}
 }

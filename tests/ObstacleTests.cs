@@ -22,7 +22,8 @@ public class ObstacleTests {
 	[Fact]
 	public void ACanonFiresOnItsTimerAndItsShotEndsTheLevelOnTheHero() {
 		Level level = EnemyTests.Quiet();
-		Canon(0, 1, 180, level);
+		// aimed at the hero across (-1, -1), where the result window's replay button waits shrunk to nothing
+		Canon(-2, 0, 225, level);
 		Host.Run(0.9f);
 		Assert.Equal(0, Shots());
 		Host.Run(0.2f);
@@ -149,6 +150,18 @@ public class ObstacleTests {
 		Host.Run(1);
 		Assert.Equal(0, Reach(laser));
 		Assert.False(level.gInf.isGameOver);
+	}
+
+	[Fact]
+	public void ATurningLaserEndsTheLevelOnlyOnceItsBeamReachesTheHero() {
+		Level level = EnemyTests.Quiet();
+		// 0.9 above the hero, pointing down and away to the right, turning toward it
+		laser_script laser = Laser(0, -1.1f, 240);
+		laser.rotationSpeed = 20;
+		Host.Run(1.5f);
+		Assert.False(level.gInf.isGameOver);
+		Host.Run(1.5f);
+		Assert.True(level.gInf.isGameOver);
 	}
 
 	[Fact]
