@@ -169,7 +169,7 @@ namespace UnityEngine {
 		internal virtual Vector2[] Shape() { return new Vector2[0]; }
 
 		/// <summary>Local points turned by the object's z rotation and placed at its position.</summary>
-		internal Vector2[] World(Vector2[] local) {
+		protected Vector2[] World(Vector2[] local) {
 			float a = transform.eulerAngles.z * Mathf.Deg2Rad;
 			Vector3 p = transform.position;
 			return local.Select(v => new Vector2(p.x + v.x * Mathf.Cos(a) - v.y * Mathf.Sin(a), p.y + v.x * Mathf.Sin(a) + v.y * Mathf.Cos(a))).ToArray();

@@ -158,44 +158,31 @@ public class EnemyTests {
 		Assert.Empty(Host.errors);
 	}
 
-	[Fact]
-	public void AduiWalksToAPortalIsSentToTheOtherAndFiresThere() {
-		Level level = Quiet(l => l.hero.transform.position = new Vector3(-30, 30, -1));
-		adui_enemy_script adui = Enemy<adui_enemy_script>(level, 0.5f, 3);
-		portal_enemy_script[] portals = Portals(adui);
-		Vector3 last = adui.transform.position;
-		Vector3 landed = Vector3.zero;
-		for (int i = 0; i < 150 && landed == Vector3.zero; i++) {
+	/// <summary>Steps, at most the given frames, until adui is sent through a portal: where it was and where it landed.</summary>
+	private static (Vector3 from, Vector3 to)? Send(adui_enemy_script adui, int frames) {
+		for (int i = 0; i < frames; i++) {
+			Vector3 last = adui.transform.position;
 			Host.Step();
-			if (Vector3.Distance(last, adui.transform.position) > 0.3f) landed = adui.transform.position;
-			last = adui.transform.position;
+			if (Vector3.Distance(last, adui.transform.position) > 0.3f) return (last, adui.transform.position);
 		}
-		Assert.Contains(portals, p => Vector3.Distance(p.transform.position + new Vector3(0, 0.4f, 0), landed) < 0.01f);
-		List<int> ring = ShotDirections(1.5f);
-		Assert.Equal(new[] { 30, 60, 90 }, ring.Take(3));
-		Assert.Equal(landed, adui.transform.position);
+		return null;
 	}
 
 	[Fact]
-	public void AduiKeepsWalkingAfterAPortalSendsItToThePortalItEntered() {
+	public void AduiWalksToAPortalIsSentOnFiresThereAndWalksOn() {
 		Level level = Quiet(l => l.hero.transform.position = new Vector3(-30, 30, -1));
 		adui_enemy_script adui = Enemy<adui_enemy_script>(level, 0.5f, 3);
 		portal_enemy_script[] portals = Portals(adui);
-		Vector3 last = adui.transform.position;
-		bool sentBack = false;
-		int lastSend = 0;
-		for (int i = 1; i <= 30 * 12; i++) {
-			Host.Step();
-			if (Vector3.Distance(last, adui.transform.position) > 0.3f) {
-				Func<Vector3, portal_enemy_script> nearest = at => portals.OrderBy(p => Vector3.Distance(p.transform.position, at)).First();
-				sentBack |= nearest(last) == nearest(adui.transform.position);
-				lastSend = i;
-			}
-			last = adui.transform.position;
-		}
-		Assert.True(sentBack);
-		// a walk to the other portal and a ring of shots take about 3.5 s
-		Assert.InRange(lastSend, 30 * 8, 30 * 12);
+		Func<Vector3, portal_enemy_script> nearest = at => portals.OrderBy(p => Vector3.Distance(p.transform.position, at)).First();
+		(Vector3 from, Vector3 to) send = Send(adui, 150).Value;
+		// the seeded draw sends it back to the portal it entered
+		Assert.Same(nearest(send.from), nearest(send.to));
+		Assert.Contains(portals, p => Vector3.Distance(p.transform.position + new Vector3(0, 0.4f, 0), send.to) < 0.01f);
+		List<int> ring = ShotDirections(1.5f);
+		Assert.Equal(new[] { 30, 60, 90 }, ring.Take(3));
+		Assert.Equal(send.to, adui.transform.position);
+		// a walk to the other portal and a ring of shots take about 3.5 s, send after send
+		for (int n = 0; n < 3; n++) Assert.NotNull(Send(adui, 120));
 	}
 
 	/// <summary>A standing lori at (2, 3) with one death arrow on a pivot, as the editor nests them.</summary>
