@@ -107,7 +107,8 @@ public class map_ok_button_script : MonoBehaviour {
 	}
 	
 	public void Open (string openLevel) {
-		state = buttonState.bsOpening;
+		state = buttonState.bsBeforeOpening;
+		timeOutCounter = 0;
 		isScaleUp = true;
 		levelName = openLevel;
 	}

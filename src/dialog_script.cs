@@ -195,11 +195,11 @@ public class dialog_script : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Hides from whatever state it is in.
+	/// Hides from whatever state it is in; one already at scale zero does not swell first.
 	/// </summary>
 	public void Close(){
 		state = dialogState.dsHiding;
-		isScaleUp = true;
+		isScaleUp = currentScale > 0;
 	}
 	
 	private void ChangeSprite(int id, bool useDefault, bool useSpecial, int specialId){
@@ -209,7 +209,7 @@ public class dialog_script : MonoBehaviour {
 			SpriteRenderer curRenderer = GetComponent<SpriteRenderer>();
 			if(id != -1 && id < sprites.Length){
 				curRenderer.sprite = sprites[id];
-			} else if(useDefault){
+			} else if(useDefault && defaultSprites.Length > 0){
 				int newIndex = Random.Range(0, defaultSprites.Length);
 				if(newIndex == oldIndex){
 					newIndex++;

@@ -25,8 +25,8 @@ public class level_select_item_script : MonoBehaviour {
 		pause = GameObject.FindGameObjectWithTag("pause").GetComponent<game_pause_script>();
 		ssObject = GameObject.FindGameObjectWithTag("screensaver").GetComponent<screensaver_script>();
 		string starPref = string.Format("level_{0}_stars", level);
-		// Missing star count defaults to 1, so a never-played level still shows one star.
-		starsCount = PlayerPrefs.GetInt(starPref, 1);
+		// A never-played level has no star count saved and shows no star.
+		starsCount = PlayerPrefs.GetInt(starPref, 0);
 		Vector3 starPos = new Vector3();
 		Transform star;
 		for (int i = 0; i < starsCount; i++) {

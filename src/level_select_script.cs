@@ -42,12 +42,11 @@ public class level_select_script : MonoBehaviour {
 				items[i].level = i+1;
 				items[i].sceneName = scenesName[i];
 				items[i].transform.parent = transform;
-				// The highest enabled level ends up selected; if none is enabled, items[0] is null
-				// here.
+				// The highest enabled level ends up selected; if none is enabled, none is.
 				selected = i;
 			}
 		}
-		items[selected].SetSelected();
+		if (items[selected] != null) items[selected].SetSelected();
 		maxPos = transform.position.x;
 		if (enableCounter > 4) {
 			// Four items fit on screen; e.g. 7 enabled gives (8/2 - 2) = 2 columns of scroll.

@@ -126,8 +126,8 @@ public class map_buy_button_script : MonoBehaviour {
 	public void Open(map_level_open_button lvOpBtn)
 	{
 		lvOpButton=lvOpBtn;
-		// Skips bsBeforeOpening, so timeOutBeforeAnimate has no effect when opened here.
-		state=buttonState.bsOpening;
+		state=buttonState.bsBeforeOpening;
+		timeOutCounter=0;
 		isScaleUp=true;
 	}
 	

@@ -114,8 +114,8 @@ public class map_cancel_button_script : MonoBehaviour {
 
 	public void Open()
 	{
-		// Goes straight to opening, so the initial delay is not used here.
-		state=buttonState.bsOpening;
+		state=buttonState.bsBeforeOpening;
+		timeOutCounter=0;
 		isScaleUp=true;
 	}
 	

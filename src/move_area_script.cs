@@ -21,7 +21,7 @@ public class move_area_script : MonoBehaviour {
 		float dy = nextPos.y - currentPos.y;
 		// Step length is kept, so every detour moves the same distance.
 		float R = Mathf.Sqrt(dx*dx + dy*dy);
-		// Returns 0 when the step fits no octant band; 0 then wraps to 8 on the backward pass.
+		// Returns 0 when the step fits no octant band; 0 then counts as 8.
 		int index = GetSqrIndex(dx, dy, R);
 		Rc rc = new Rc();
 		rc.left = nextPos.x - radius;
@@ -54,10 +54,14 @@ public class move_area_script : MonoBehaviour {
 					}
 				}
 				else if (decrement < +3) {
+					// The backward turns start again from the step's own octant.
+					if (decrement == 0) {
+						index -= 3;
+					}
 					decrement++;
 					index--;
-					if (index == 0) {
-						index = 8;
+					if (index <= 0) {
+						index += 8;
 					}
 				}
 				else {

@@ -25,8 +25,8 @@ public class push_button_control_object : MonoBehaviour {
 			}
 			int rnd, dump;
 			for (int i = 0; i < numbers.Length; i++) {
-				// The upper bound is exclusive, so the last slot is never a swap target.
-				rnd = Random.Range(0, numbers.Length - 1);
+				// Each slot swaps with a slot at or after it, so every order is equally likely.
+				rnd = Random.Range(i, numbers.Length);
 				dump = numbers[rnd];
 				numbers[rnd] = numbers[i];
 				numbers[i] = dump;

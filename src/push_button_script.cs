@@ -39,6 +39,8 @@ public class push_button_script : MonoBehaviour {
 	public void SetNotPush() {
 		SpriteRenderer sr = GetComponent<SpriteRenderer>();
 		sr.sprite = notPush;
+		// Only a right press moved the border and the laser, so only its release moves them back.
+		bool wasRight = state == 1;
 		state = 0;
 		// The flag decides whether state listeners hear before or after the border and laser move.
 		if (changeStateBeforeMoving) {
@@ -51,14 +53,14 @@ public class push_button_script : MonoBehaviour {
 				simpleStateObj.SetButtonState(id, state);
 			}
 		}
-		if (isMovingBorder && !border.isBlocked) {
+		if (wasRight && isMovingBorder && !border.isBlocked) {
 			border.MoveCommand(false);
 		}
-		if (isMovingLaser) {
+		if (wasRight && isMovingLaser) {
 			laser.MoveCommand(false);
 		}
-		if (isTurnOffLaser) {
-			// Each press or release flips the laser, so a full press and release restores it.
+		if (wasRight && isTurnOffLaser) {
+			// A right press and its release each flip the laser, so the two restore it.
 			laser.isActive = !laser.isActive;
 		}
 		if (!changeStateBeforeMoving) {

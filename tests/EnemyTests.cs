@@ -324,6 +324,17 @@ public class EnemyTests {
 			Assert.False(enemy.collider2D.bounds.Intersects(box.bounds));
 		}
 		Assert.NotEqual(start, enemy.transform.position);
+
+		// walls below and to the left block the step and the first four turns; the way right is free
+		level = Quiet();
+		Collider2D left = Level.Box(Level.Obj("left_wall", -1.33f, 3, -1), 2, 6);
+		Collider2D below = Level.Box(Level.Obj("low_wall", 0, 1.67f, -1), 4, 2);
+		enemy = Enemy<one_eye_enemy_script>(level, 0, 3);
+		enemy.area.borders = new[] { left, below };
+		enemy.speed = 3;
+		Host.Step();
+		Assert.Equal(0.1f, enemy.transform.position.x, 3);
+		Assert.False(enemy.collider2D.bounds.Intersects(left.bounds) || enemy.collider2D.bounds.Intersects(below.bounds));
 	}
 
 	[Fact]

@@ -305,11 +305,17 @@ public class MapTests {
 	[Fact]
 	public void LevelSelectLaysOutTheUnlockedLevelsAndPickingOneOpensIt() {
 		PlayerPrefs.DeleteAll();
+		move_object_script left, right;
+		level_select_script select = LevelSelect(out left, out right);
+		Host.Run(1);
+		// with no level unlocked the list stays empty
+		Assert.Empty(Host.errors);
+		Assert.Empty(Host.Children(select.transform));
+
 		for (int i = 1; i <= 5; i++) PlayerPrefs.SetInt(string.Format("level_{0}_unlocked", i), 1);
 		PlayerPrefs.SetInt("level_2_stars", 3);
 		PlayerPrefs.SetInt("level_3_death", 7);
-		move_object_script left, right;
-		level_select_script select = LevelSelect(out left, out right);
+		select = LevelSelect(out left, out right);
 		Host.Run(2);
 		level_select_item_script[] items = Host.Children(select.transform).Select(t => t.GetComponent<level_select_item_script>()).ToArray();
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, items.Select(i => i.level));
@@ -321,7 +327,7 @@ public class MapTests {
 		Assert.True(items[4].selectedFrame.active);
 		Assert.False(items[3].selectedFrame.active);
 		Assert.Equal(3, Host.Children(items[1].transform).Count(t => t.name.StartsWith("star")));
-		Assert.Equal(1, Host.Children(items[0].transform).Count(t => t.name.StartsWith("star")));
+		Assert.Equal(0, Host.Children(items[0].transform).Count(t => t.name.StartsWith("star")));
 
 		Host.Tap(items[2].transform.position);
 		Assert.Equal(0, PlayerPrefs.GetInt("level_3_death"));

@@ -37,6 +37,11 @@ public class PuzzleTests {
 		control.buttons = new[] { Button(0, -1.5f), Button(1, 0), Button(2, 1.5f) };
 		foreach (push_button_script b in control.buttons) b.control = control;
 		push_button_script[] buttons = control.buttons;
+		GameObject laserObject = Level.Obj("laser", -6, 4, -1);
+		laserObject.AddComponent<PolygonCollider2D>().isTrigger = true;
+		laserObject.AddComponent<LineRenderer>();
+		buttons[2].laser = Level.Add<laser_script>(laserObject);
+		buttons[2].isTurnOffLaser = true;
 		Host.Step();
 
 		StepOn(level, buttons[1].transform.position);
@@ -48,6 +53,8 @@ public class PuzzleTests {
 		StepOn(level, buttons[1].transform.position);
 		Assert.Same(buttons[2].notPush, Shown(buttons[2]));
 		Assert.Equal(1, buttons[1].GetState());
+		// the wrong press and its release left the laser as it was
+		Assert.True(buttons[2].laser.isActive);
 
 		StepOn(level, buttons[0].transform.position);
 		Assert.False(level.gInf.isGateOpen);
@@ -55,6 +62,24 @@ public class PuzzleTests {
 		Assert.True(control.isComplate);
 		Assert.True(level.gInf.isGateOpen);
 		Assert.All(buttons, b => Assert.Equal(1, b.GetState()));
+		Assert.False(buttons[2].laser.isActive);
+
+		// a random order of two buttons starts with either one
+		level = Closed();
+		push_button_control_object[] pairs = Enumerable.Range(1, 4).Select(k => {
+			push_button_control_object pair = Level.Add<push_button_control_object>(Level.Obj("buttons", 0, 0));
+			pair.controlingGate = false;
+			pair.buttons = new[] { Button(0, -1.5f * k, -2), Button(1, -1.5f * k, 2) };
+			foreach (push_button_script b in pair.buttons) b.control = pair;
+			return pair;
+		}).ToArray();
+		Host.Step();
+		bool[] firstRight = pairs.Select(pair => {
+			StepOn(level, pair.buttons[0].transform.position);
+			return pair.buttons[0].GetState() == 1;
+		}).ToArray();
+		Assert.Contains(true, firstRight);
+		Assert.Contains(false, firstRight);
 	}
 
 	[Fact]
