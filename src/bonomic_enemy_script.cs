@@ -157,12 +157,11 @@ public class bonomic_enemy_script : base_enemy_script {
 				}
 			}else{
 				float t = x/y;
-				// 57.29578 is degrees per radian. atan(x/y) only covers ±90°, so the branches
-				// below pick the quadrant.
-				a = Mathf.Atan(t)*57.29578f;
+				// atan(x/y) only covers ±90°, so the branches below pick the quadrant.
+				a = Mathf.Atan(t)*Mathf.Rad2Deg;
 				if(x<0 && y>0) a = -a;
-				else if((x<0 && y<0) || (x>0 && y<0)) a = 180+ (-a);
-				else if(x>0 && y>0) a = 360 + (-a);
+				else if((x<0 && y<0) || (x>0 && y<0)) a = 180-a;
+				else if(x>0 && y>0) a = 360-a;
 			}	
 		}
 		

@@ -118,7 +118,7 @@ using UnityEngine;
                                 // example, with x = 1 and y = 1, atan gives 45 and the result is
                                 // 360 - 45 = 315, between up and right.
                                 float c = x / y;
-                                rotateTo = Mathf.Atan(c) * 57.29578f;
+                                rotateTo = Mathf.Atan(c) * Mathf.Rad2Deg;
                                 if (x < 0 && y > 0)
                                 {
                                     rotateTo = -rotateTo;

@@ -70,7 +70,7 @@ using UnityEngine;
             float dist = 15;
             // The end point is measured from the shot's own transform, not from pos. The two match
             // when the shot is placed at pos, as the turret does.
-            maxPos = new Vector3(transform.position.x + (Mathf.Sin(angl * 0.017453292f) * dist), transform.position.y + (Mathf.Cos(angl * 0.017453292f) * dist), -1f);
+            maxPos = new Vector3(transform.position.x + (Mathf.Sin(angl * Mathf.Deg2Rad) * dist), transform.position.y + (Mathf.Cos(angl * Mathf.Deg2Rad) * dist), -1f);
             this.dist = Vector3.Distance(currentPos, maxPos);
         }
 }

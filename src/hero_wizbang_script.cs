@@ -66,7 +66,7 @@ using UnityEngine;
             currentSpeed = speed;
             damage = dam;
             float dist = 10;
-            maxPos = new Vector3(transform.position.x + (Mathf.Sin(angl * 0.017453292f) * dist), transform.position.y + (Mathf.Cos(angl * 0.017453292f) * dist), -1f);
+            maxPos = new Vector3(transform.position.x + (Mathf.Sin(angl * Mathf.Deg2Rad) * dist), transform.position.y + (Mathf.Cos(angl * Mathf.Deg2Rad) * dist), -1f);
             this.dist = Vector3.Distance(currentPos, maxPos);
         }
 }

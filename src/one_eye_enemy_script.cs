@@ -137,12 +137,11 @@ public class one_eye_enemy_script : base_enemy_script {
 				}
 			}else{
 				float t = x/y;
-				// 57.29578 converts radians to degrees. atan(x/y) only spans ±90°, so the branches
-				// fix the quadrant.
-				a = Mathf.Atan(t)*57.29578f;
+				// atan(x/y) only spans ±90°, so the branches fix the quadrant.
+				a = Mathf.Atan(t)*Mathf.Rad2Deg;
 				if(x<0 && y>0) a = -a;
-				else if((x<0 && y<0) || (x>0 && y<0)) a = 180+ (-a);
-				else if(x>0 && y>0) a = 360 + (-a);
+				else if((x<0 && y<0) || (x>0 && y<0)) a = 180-a;
+				else if(x>0 && y>0) a = 360-a;
 			}	
 		}
 		
