@@ -366,11 +366,11 @@ public class camera_controller_script : MonoBehaviour
 			} 
 			else
 			{
-				double tgA = deltaX/deltaY;
+				float tgA = deltaX/deltaY;
 				
 				// Example: dx 1, dy 1 gives atan 45, turned to 315 below since up-right lies
 				// clockwise of up.
-				getAngle = Mathf.Atan((float)tgA)*Mathf.Rad2Deg;
+				getAngle = Mathf.Atan(tgA)*Mathf.Rad2Deg;
 				if(deltaX<0 && deltaY>0) 
 				{
 					getAngle = -getAngle;

@@ -88,7 +88,7 @@ public class map_level_open_button : MonoBehaviour {
 		// 2 the premium one.
 		if (index < images.Length) {
 			SpriteRenderer tempSr = GetComponent<SpriteRenderer>();
-			tempSr.sprite = (Sprite)images[index];
+			tempSr.sprite = images[index];
 		}
 	}
 	

@@ -37,7 +37,7 @@ public class map_script : MonoBehaviour {
 		Down (new Vector2(0.0f,0.0f));
 		pos.x = -pos.x;
 		pos.y = -pos.y;
-		Move ((Vector2)pos);
+		Move (pos);
 	}
 	
 	// Update is called once per frame
@@ -45,7 +45,7 @@ public class map_script : MonoBehaviour {
 		if (!pause.enable && gInf.isActive) {
 			if (Input.GetMouseButtonDown(0))
 			{
-				worldPoint = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				worldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				RaycastHit2D hit = Physics2D.Raycast(worldPoint, Vector2.zero);
 				// Drags start only on colliders tagged "map", so taps on level buttons do not pan.
 				if (hit.transform != null && hit.transform.tag == "map") {
@@ -53,11 +53,11 @@ public class map_script : MonoBehaviour {
 					Down (worldPoint);
 				}
 			} else if (Input.GetMouseButton(0) && isMoving) {
-				worldPoint = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				worldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				Move (worldPoint);
 				// Updating the anchor every frame makes each Move apply only that frame's mouse
 				// delta, measured before the camera moved.
-				oldWorldPoint = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				oldWorldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			} else if (Input.GetMouseButtonUp(0)) {
 				isMoving = false;
 			}

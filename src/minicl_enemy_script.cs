@@ -42,8 +42,8 @@ public class minicl_enemy_script : base_enemy_script {
 	}
 	
 	private float GetDistance(){
-		Vector2 heroPos = (Vector2)hero.position;
-		Vector2 myPos = (Vector2)this.transform.position;
+		Vector2 heroPos = hero.position;
+		Vector2 myPos = this.transform.position;
 		return Mathf.Abs( Vector2.Distance(heroPos, myPos));
 	}
 	
@@ -99,8 +99,8 @@ public class minicl_enemy_script : base_enemy_script {
 	
 	private Vector2 GetNewPosition(){
 		Vector2 newPos = new Vector2(); 
-		Vector2 pos1 = (Vector2)this.transform.position;
-		Vector2 pos2 = (Vector2)hero.position;
+		Vector2 pos1 = this.transform.position;
+		Vector2 pos2 = hero.position;
 		float centerPosX =  (pos1.x+pos2.x)/2;
 		float centerPosY =  (pos1.y+pos2.y)/2;
 		
