@@ -114,8 +114,7 @@ public class adui_enemy_script : base_enemy_script
 						// resumes.
 						angleFire+=30;
 						attackCounter = 0;
-						Vector3 firePos = new Vector3();
-						firePos = transform.position;
+						Vector3 firePos = transform.position;
 						firePos.y += 0.344f;
 						firePos.z = -8;
 						int angle = Random.Range(0, 90);

@@ -97,8 +97,7 @@ public class bonomic_enemy_script : base_enemy_script {
 						}else{
 							
 							if(attackCounter!=-1){
-								Vector3 pos = new Vector3();
-								pos = this.transform.position;
+								Vector3 pos = this.transform.position;
 								// The shot spawns 0.344 above the body. GetAngle subtracts the
 								// same 0.344, so the aim is taken from the spawn point.
 								pos.y +=0.344f;

@@ -63,9 +63,8 @@ using UnityEngine;
         {
             if (movingSpeed > 0)
             {
-                Vector3 pos = new Vector3();
-                pos = transform.position;
-                Vector2 movingPoint = new Vector2();
+                Vector3 pos = transform.position;
+                Vector2 movingPoint;
                 if (isMovingFrom1to2)
                 {
                     movingPoint = movingPoint1;

@@ -92,8 +92,7 @@ public class brod_enemy_script : base_enemy_script {
 						// rounding.
 						angleFire+=30;
 						attackCounter = 0;
-						Vector3 pos = new Vector3();
-						pos = this.transform.position;
+						Vector3 pos = this.transform.position;
 						pos.y +=0.344f;
 						pos.z = -8;
 						int rand = Random.Range(0, 90);

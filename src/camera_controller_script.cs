@@ -147,7 +147,7 @@ public class camera_controller_script : MonoBehaviour
 					if(healthObj!=null)
 					{
 						tmpPos.y+=1.0f;
-						tmpPos.z = healthObj.position.z;;
+						tmpPos.z = healthObj.position.z;
 						healthObj.position = Vector3.Lerp(healthObj.position,tmpPos,Time.deltaTime*5);
 					}
 				}
@@ -241,8 +241,7 @@ public class camera_controller_script : MonoBehaviour
 													{
 														fireTime = Time.time;
 														
-														Vector3 tmpPos1 = new Vector3();
-														tmpPos1 = hero.transform.position;
+														Vector3 tmpPos1 = hero.transform.position;
 														tmpPos1.z = -9.0f;
 														hero_wizbang_script tmpBullet = Instantiate(prefabWizbang, tmpPos1, prefabWizbang.transform.rotation) as hero_wizbang_script;
 														// GetAngle counts counterclockwise from up, so 360
@@ -288,8 +287,7 @@ public class camera_controller_script : MonoBehaviour
 												{
 													fireTime = Time.time;
 													
-													Vector3 tmpPos = new Vector3();
-													tmpPos = hero.transform.position;
+													Vector3 tmpPos = hero.transform.position;
 													tmpPos.z = -9.0f;
 													hero_wizbang_script tmpBullet = Instantiate(prefabWizbang, tmpPos, prefabWizbang.transform.rotation) as hero_wizbang_script;
 													tmpBullet.SetStartParams(hero.transform.position, 360.0f-GetAngle(enPos), gInf.wSpeed,gInf.wDamage);

@@ -146,8 +146,7 @@ using UnityEngine;
                             if (shootCounter > shootSpeed)
                             {
                                 shootCounter = 0f;
-                                Vector3 pos = new Vector3();
-                                pos = transform.position;
+                                Vector3 pos = transform.position;
                                 // Shots are drawn in front of the turret at z = -2.
                                 pos.z = -2f;
                                 canon_wizbang_script p = Instantiate(wizbang, pos, wizbang.transform.rotation) as canon_wizbang_script;

@@ -149,14 +149,12 @@ public class casino_play_btn_script : MonoBehaviour {
 			stepCounter = 0;
 			
 			int sc=0;
-			string levelScoreParamName = string.Empty;
 			// Sums best scores for levels 1 to 25; missing keys count as 0.
 			for(int i=1;i<26;i++)
 			{
-				levelScoreParamName = string.Format("level_{0}_best_score", i);
+				string levelScoreParamName = string.Format("level_{0}_best_score", i);
 				
-				int sct = PlayerPrefs.GetInt(levelScoreParamName, 0);
-				sc+=sct;
+				sc+=PlayerPrefs.GetInt(levelScoreParamName, 0);
 			}
 			
 			int outPercent = 30;

@@ -1,14 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// Empty component with no behaviour.
+/// </summary>
 public class clear_button_script : MonoBehaviour {
 	
-	/// <summary>
-	/// Empty component with no behaviour.
-	/// </summary>
-	public clear_button_script()
-	{
-		
-	}
 	// Use this for initialization
 	void Start () {
 	

@@ -26,8 +26,7 @@ public class fire_bottle_script : MonoBehaviour {
 				heroDialog.ShowDialog(-1, false, false, -1, true);
 			}
 			
-			Vector3 tmpPos1 = new Vector3();
-			tmpPos1 = transform.position;
+			Vector3 tmpPos1 = transform.position;
 			tmpPos1.z = -8.0f;
 			// Effect spawns at z -8; the bottle is destroyed so it triggers once.
 			boom = Instantiate(boom, tmpPos1, boom.transform.rotation) as part_script;

@@ -41,7 +41,6 @@ public class fire_state_script : MonoBehaviour {
 			Vector3 tmpScale = indicator.localScale;
 			tmpScale.y = maxScale*value/maxValue;
 			
-			float scaleMax = indicator.localScale.y-tmpScale.y;
 			indicator.localScale = tmpScale;
 		}
 	}

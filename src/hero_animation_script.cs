@@ -79,12 +79,12 @@ public class hero_animation_script : MonoBehaviour {
 				 
 				str = "hero_item_"+i+"_buy";
 				
-				buy = PlayerPrefs.GetInt(str,0)==0?false:true;
+				buy = PlayerPrefs.GetInt(str,0)!=0;
 				 
 				// checking enabling
 				str = "hero_item_"+i+"_enable";
 				
-				enable = PlayerPrefs.GetInt(str,0)==0?false:true;
+				enable = PlayerPrefs.GetInt(str,0)!=0;
 				
 				if (buy && enable)
 				items[i-1].active = true;

@@ -129,8 +129,7 @@ public class hero_script : MonoBehaviour {
 		// while the limbs fly and spin. Afterwards nothing moves.
 		if (dieCounter < dieTime) {
 			dieCounter += Time.deltaTime;
-			Vector3 pos = new Vector3();
-			pos = face.position;
+			Vector3 pos = face.position;
 			pos.y -= dieSpeed*Time.deltaTime;
 			face.position = pos;
 			
@@ -265,14 +264,10 @@ public class hero_script : MonoBehaviour {
 	/// </summary>
 	public void MoveTo(Vector3 pt){
 		moveToPos = pt;
-		dx = 0;
-		dy = 0;
-		float dis = 0;
 		Vector3 pos = transform.position;
-		Vector2 mp = pt;
-		dx = mp.x - pos.x;
-		dy = mp.y - pos.y;
-		dis = Mathf.Sqrt(dx*dx + dy*dy);
+		dx = pt.x - pos.x;
+		dy = pt.y - pos.y;
+		float dis = Mathf.Sqrt(dx*dx + dy*dy);
 		float t = dis / speed;
 		dx = dx / t;
 		dy = dy / t;

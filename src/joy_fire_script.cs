@@ -56,8 +56,7 @@ public class joy_fire_script : MonoBehaviour {
 							{
 								isTouchButton=true;
 								fireCounter=0;
-								Vector3 p=new Vector3();
-								p=hero.position;
+								Vector3 p=hero.position;
 								p.z=-9;
 								hero_wizbang_script h=Instantiate(prefabWizbang, p, prefabWizbang.transform.rotation) as hero_wizbang_script;
 								// Button index sets the shot direction, so the buttons array order

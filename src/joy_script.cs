@@ -84,9 +84,7 @@ public class joy_script : MonoBehaviour {
 		}
 		if(speed>0)
 		{
-			Vector3 p;
-			p=new Vector3();
-			p=movingObject.position;
+			Vector3 p = movingObject.position;
 		// Offset is already scaled to size 1.1, so the hero moves 1.1 * 2 = 2.2 units per second.
 		p.x+=Time.deltaTime*x*speed;
 		p.y+=Time.deltaTime*y*speed;
@@ -120,9 +118,7 @@ public class joy_script : MonoBehaviour {
 	{
 		if(isMouseDown && !isUseMultiTouch)
 		{
-			Vector3 p; 
-			p = new Vector3();
-			p = Input.mousePosition;
+			Vector3 p = Input.mousePosition;
 			p = Camera.main.ScreenToWorldPoint(p);
 			p.z=-9;
 			joyArrow.transform.position = p;

@@ -135,10 +135,9 @@ public class laser_script : MonoBehaviour {
 	{
 		if (movingSpeed > 0) 
 		{
-			Vector3 pos = new Vector3 ();
-			pos = transform.position;
+			Vector3 pos = transform.position;
 				
-			Vector2 point =new Vector2 ();
+			Vector2 point;
 			if (isMovingFrom1to2) point = movingPoint1; else point = movingPoint2;
 
 			float dX = point.x - transform.position.x;

@@ -271,8 +271,7 @@ public class map_instruction_script : MonoBehaviour {
 		cancelButton.Open ();
 		isDisplayNameOpened = true;
 		displayName.Open (lvOpBtn.displayNameInd, false, false, -1, false);
-		string key = string.Empty;
-		key = string.Format ("{0}_sell", lvOpBtn.name);
+		string key = string.Format ("{0}_sell", lvOpBtn.name);
 		if (PlayerPrefs.GetInt (key, 0) == 0) {
 			isBuyForAntalValueOpened = true;
 			Vector3 tmpPos = buyForAntalValue.transform.position;

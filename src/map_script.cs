@@ -27,8 +27,7 @@ public class map_script : MonoBehaviour {
 	void Start () {
 		pause = GameObject.FindGameObjectWithTag ("pause").GetComponent<game_pause_script>();
 		gInf = GameObject.FindGameObjectWithTag ("game_info_object").GetComponent<map_game_info_script>();
-		Vector3 pos;
-		pos = new Vector3();
+		Vector3 pos = new Vector3();
 		pos.x = PlayerPrefs.GetFloat("camera_x", 0);
 		pos.y = PlayerPrefs.GetFloat("camera_y", 0);
 		pos.z = -10.0f;

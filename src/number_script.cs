@@ -49,9 +49,8 @@ public class number_script : MonoBehaviour {
 					else {
 						int d1 = (int)(number/Mathf.Pow(10f, i));
 						int d2 = (int)(number/Mathf.Pow(10f, i + 1));
-						int d3 = 10;
 						// Digit at place i: e.g. 347 with i 1 gives 34 - 3*10 = 4.
-						num = d1 - d2*d3;
+						num = d1 - d2*10;
 					}
 				}
 				// Digit i counts from the right, so it fills the array from the end.

@@ -79,8 +79,7 @@ public class one_eye_enemy_script : base_enemy_script {
 						}else{
 							
 							if(attackCounter!=-1){
-								Vector3 pos = new Vector3();
-								pos = this.transform.position;
+								Vector3 pos = this.transform.position;
 								// The shot spawns 0.344 above the body, matching the offset
 								// GetAngle subtracts.
 								pos.y +=0.344f;

@@ -94,8 +94,7 @@ Rotate();
 
 if (!ignoreMoving)
 {
-Vector3 pos = new Vector3();
-pos = transform.position;
+Vector3 pos = transform.position;
 
 Vector2 ptTo = new Vector2();
 

@@ -27,12 +27,12 @@ public class pre_level_hero : MonoBehaviour {
 				 
 				str = "hero_item_"+i+"_buy";
 				
-				buy = PlayerPrefs.GetInt(str,0)==0?false:true;
+				buy = PlayerPrefs.GetInt(str,0)!=0;
 				 
 				// checking enabling
 				str = "hero_item_"+i+"_enable";
 				
-				enable = PlayerPrefs.GetInt(str,0)==0?false:true;
+				enable = PlayerPrefs.GetInt(str,0)!=0;
 				
 				// Items are only ever switched on here, so accessories hidden in the scene stay
 				// hidden unless they pass the check.

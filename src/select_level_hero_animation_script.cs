@@ -52,12 +52,12 @@ public class select_level_hero_animation_script : MonoBehaviour {
 				 
 				str = "hero_item_"+i+"_buy";
 				
-				buy = PlayerPrefs.GetInt(str,0)==0?false:true;
+				buy = PlayerPrefs.GetInt(str,0)!=0;
 				 
 				// checking enabling
 				str = "hero_item_"+i+"_enable";
 				
-				enable = PlayerPrefs.GetInt(str,0)==0?false:true;
+				enable = PlayerPrefs.GetInt(str,0)!=0;
 				
 				if (buy && enable)
 				items[i-1].active = true;

@@ -30,7 +30,7 @@ antal = PlayerPrefs.GetInt("antal_count",0);
 // music init
 string str = "sound_enable";
 
-	bool checking = PlayerPrefs.GetInt(str,0)==0?false:true;
+	bool checking = PlayerPrefs.GetInt(str,0)!=0;
 
 	if (checking)
 	{

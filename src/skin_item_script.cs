@@ -33,13 +33,13 @@ public void Init()
 string str = "hero_item_"+(id+1)+"_buy";
 
 		
-		isFixed = PlayerPrefs.GetInt(str,0)==0?false:true;
+		isFixed = PlayerPrefs.GetInt(str,0)!=0;
 		
  
  	// checking enabling
 	str = "hero_item_"+(id+1)+"_enable";
 	
-	isEnable = PlayerPrefs.GetInt(str,0)==0?false:true;
+	isEnable = PlayerPrefs.GetInt(str,0)!=0;
 	
 	buyButton.active = !isFixed;
 	buyButtonText.active = !isFixed;

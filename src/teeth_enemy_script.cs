@@ -89,8 +89,7 @@ public class teeth_enemy_script : base_enemy_script {
 						attackCounter += Time.deltaTime;
 
 					} else if (attackCounter != -1) {
-						Vector3 sposition = new Vector3();
-						sposition = transform.position;
+						Vector3 sposition = transform.position;
 						// Muzzle sits 0.344 above the centre, the same offset GetAngle subtracts.
 						sposition.y += 0.344f;
 						sposition.z = -8;

@@ -55,10 +55,9 @@ public class up_down_ship_script : MonoBehaviour {
 	{
 		if (movingSpeed > 0) 
 		{
-			Vector3 pos = new Vector3 ();
-			pos = transform.position;
+			Vector3 pos = transform.position;
 			
-			Vector2 point =new Vector2 ();
+			Vector2 point;
 			// Here true heads toward movingPoint2, the reverse of the other movers.
 			if (isMovingFrom1to2) point = movingPoint2; else point = movingPoint1;
 			

@@ -31,10 +31,9 @@ public class wall_circle_moving_script : MonoBehaviour {
 	{
 		if (movingSpeed > 0) 
 		{
-			Vector3 pos = new Vector3 ();
-			pos = transform.position;
+			Vector3 pos = transform.position;
 			
-			Vector2 point =new Vector2 ();
+			Vector2 point;
 			// true heads toward movingPoint1.
 			if (isMovingFrom1to2) point = movingPoint1; else point = movingPoint2;
 			
