@@ -102,11 +102,11 @@ public class bonomic_enemy_script : base_enemy_script {
 								// same 0.344, so the aim is taken from the spawn point.
 								pos.y +=0.344f;
 								pos.z = -8;
-								canon_wizbang_script w8 = Instantiate(prefabWizbang, pos, prefabWizbang.transform.rotation) as canon_wizbang_script;
+								canon_wizbang_script shot = Instantiate(prefabWizbang, pos, prefabWizbang.transform.rotation) as canon_wizbang_script;
 								// GetAngle counts counterclockwise and this flips it to clockwise.
 								// For a hero up and to the right at 45°, GetAngle gives 315 and
 								// the shot gets 45.
-								w8.SetStartParams(pos, 360-GetAngle(), wizbangSpeed, "enemy");
+								shot.SetStartParams(pos, 360-GetAngle(), wizbangSpeed, "enemy");
 								attackCounter = -1;
 							}
 						}

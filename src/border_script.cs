@@ -21,7 +21,7 @@ using UnityEngine;
         private float rotationCounter = 0f;
 
         public bool isCommandMoving = false;
-        private bool commanMove = false;
+        private bool commandMove = false;
         public bool isBlocked = false;
 
         void Start()
@@ -51,7 +51,7 @@ using UnityEngine;
                 {
                     // Command-driven obstacles move only after MoveCommand, and they stop when
                     // they reach their target.
-                    if (!isCommandMoving || commanMove)
+                    if (!isCommandMoving || commandMove)
                     {
                         MoveObject();
                     }
@@ -99,7 +99,7 @@ using UnityEngine;
                     isMovingFrom1to2 = !isMovingFrom1to2;
                     if (isCommandMoving)
                     {
-                        commanMove = false;
+                        commandMove = false;
                     }
                 }
             }
@@ -161,6 +161,6 @@ using UnityEngine;
         {
             // on = true makes the object head to movingPoint2, and false to movingPoint1.
             isMovingFrom1to2 = !on;
-            commanMove = true;
+            commandMove = true;
         }
 }

@@ -96,8 +96,8 @@ public class brod_enemy_script : base_enemy_script {
 						pos.y +=0.344f;
 						pos.z = -8;
 						int rand = Random.Range(0, 90);
-						canon_wizbang_script w8 = Instantiate(prefabWizbang, pos, prefabWizbang.transform.rotation) as canon_wizbang_script;
-						w8.SetStartParams(pos, angleFire, wizbangSpeed, "enemy");
+						canon_wizbang_script shot = Instantiate(prefabWizbang, pos, prefabWizbang.transform.rotation) as canon_wizbang_script;
+						shot.SetStartParams(pos, angleFire, wizbangSpeed, "enemy");
 						
 						// The ring ends after the 360° shot, so the last shot and the new target
 						// are chosen in the same tick.

@@ -165,9 +165,9 @@ public class camera_controller_script : MonoBehaviour
 					float tmpX = worldPoint.x - joyControl.position.x;
 					float tmpY = worldPoint.y - joyControl.position.y + 5.1f;
 					
-					float getY = Mathf.Sqrt((tmpX*tmpX)+(tmpY*tmpY));
+					float dist = Mathf.Sqrt((tmpX*tmpX)+(tmpY*tmpY));
 					
-					mouseCheck = (getY>1.1f);
+					mouseCheck = (dist>1.1f);
 				}
 				else 
 				{
@@ -183,9 +183,9 @@ public class camera_controller_script : MonoBehaviour
 						float tmpX = tmpPos.x - joyControl.position.x;
 						float tmpY = tmpPos.y - joyControl.position.y + 5.1f;
 						
-						float getY = Mathf.Sqrt((tmpX*tmpX)+(tmpY*tmpY));
+						float dist = Mathf.Sqrt((tmpX*tmpX)+(tmpY*tmpY));
 						
-						if(getY>1.1f)
+						if(dist>1.1f)
 						{
 							worldPoint = tmpPos;
 							mouseCheck = true;

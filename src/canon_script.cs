@@ -149,11 +149,11 @@ using UnityEngine;
                                 Vector3 pos = transform.position;
                                 // Shots are drawn in front of the turret at z = -2.
                                 pos.z = -2f;
-                                canon_wizbang_script p = Instantiate(wizbang, pos, wizbang.transform.rotation) as canon_wizbang_script;
+                                canon_wizbang_script shot = Instantiate(wizbang, pos, wizbang.transform.rotation) as canon_wizbang_script;
                                 // The shot uses clockwise degrees from up, so 360 minus this
                                 // turret's angle turns its counterclockwise angle into the shot's
                                 // direction.
-                                p.SetStartParams(pos, 360f - transform.eulerAngles.z, wizbangSpeed);
+                                shot.SetStartParams(pos, 360f - transform.eulerAngles.z, wizbangSpeed);
                             }
                         }
                     }

@@ -40,7 +40,7 @@ public class casino_play_btn_script : MonoBehaviour {
 	
 	buttonState state;
 	
-	bool isPlaing;
+	bool isPlaying;
 	/// <summary>
 	/// Reveal stage: 0 sets reel one, 1 waits then sets reel two, 2 waits then sets reel three and
 	/// ends the spin.
@@ -62,9 +62,9 @@ public class casino_play_btn_script : MonoBehaviour {
 	void Update()
 	{
 		// Blocks a new spin while one is running or when GetTick() is zero.
-		isEnable = (gInf.GetTick()>0) && (!isPlaing);
+		isEnable = (gInf.GetTick()>0) && (!isPlaying);
 		
-		if(isPlaing)
+		if(isPlaying)
 		{
 			if(step==0)
 			{
@@ -126,7 +126,7 @@ public class casino_play_btn_script : MonoBehaviour {
 					step = 0;
 					stepCounter = 0;	
 					
-					isPlaing = false;
+					isPlaying = false;
 				}
 			}
 		}
@@ -144,7 +144,7 @@ public class casino_play_btn_script : MonoBehaviour {
 			// Spends one tick before the result is known, so a spin costs a tick win or lose.
 			gInf.DecTick(1);
 			
-			isPlaing = true;
+			isPlaying = true;
 			step = 0;
 			stepCounter = 0;
 			
@@ -176,20 +176,20 @@ public class casino_play_btn_script : MonoBehaviour {
 			{
 				// Max fail count 
 				
-				int fialCount = PlayerPrefs.GetInt("lose_count", 0);
-				fialCount++;
+				int failCount = PlayerPrefs.GetInt("lose_count", 0);
+				failCount++;
 				
-				fullsc = fialCount;
+				fullsc = failCount;
 				
 				// The eighth loss in a row is turned into a win, and the count stays at 7 until
 				// then.
-				if(fialCount>7)
+				if(failCount>7)
 				{
 					isWin = true;
 				}
 				else
 				{
-					PlayerPrefs.SetInt("lose_count", fialCount);
+					PlayerPrefs.SetInt("lose_count", failCount);
 				}
 			}
 			

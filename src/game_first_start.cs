@@ -8,21 +8,18 @@ public class game_first_start : MonoBehaviour {
 	public int startAntal = 99999;
 	// Use this for initialization
 	void Start () {
-		string unlocked = string.Empty;
-		string uname = string.Empty;
-
-		unlocked = "is_debug";
+		string key = "is_debug";
 		// Written on every launch, not only the first.
 		if (isDebug) {
-			PlayerPrefs.SetInt(unlocked, 1);
+			PlayerPrefs.SetInt(key, 1);
 		} else {
-			PlayerPrefs.SetInt(unlocked, 0);
+			PlayerPrefs.SetInt(key, 0);
 		}
 
-		unlocked = "was_first_set";
+		key = "was_first_set";
 		// A missing key reads 0, so only the first launch sees true. The flag is set before the
 		// reset, and clearAll forces the reset on every start.
-		bool first = PlayerPrefs.GetInt(unlocked, 0) == 0;
+		bool first = PlayerPrefs.GetInt(key, 0) == 0;
 		if (first) {
 			PlayerPrefs.SetInt("was_first_set", 1);
 		}
@@ -30,54 +27,54 @@ public class game_first_start : MonoBehaviour {
 
 			// Shop items 1..7, the same range hero_script reads into items[0..6].
 			for (int i = 1;  i < 8; i ++) {
-				unlocked = string.Format("hero_item_{0}_buy", i);
-				PlayerPrefs.SetInt(unlocked, 0);
+				key = string.Format("hero_item_{0}_buy", i);
+				PlayerPrefs.SetInt(key, 0);
 				
-				unlocked = string.Format("hero_item_{0}_enable", i);
-				PlayerPrefs.SetInt(unlocked, 0);
+				key = string.Format("hero_item_{0}_enable", i);
+				PlayerPrefs.SetInt(key, 0);
 			}
 
-			unlocked = "is_end_shown";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "is_end_shown";
+			PlayerPrefs.SetInt(key, 0);
 
-			unlocked = "death_count";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "death_count";
+			PlayerPrefs.SetInt(key, 0);
 
-			unlocked = "top_banner_disabled";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "top_banner_disabled";
+			PlayerPrefs.SetInt(key, 0);
 			
-			unlocked = "middle_banner_disabled";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "middle_banner_disabled";
+			PlayerPrefs.SetInt(key, 0);
 
-			unlocked = "sound_enable";
-			PlayerPrefs.SetInt(unlocked, 1);
+			key = "sound_enable";
+			PlayerPrefs.SetInt(key, 1);
 
-			unlocked = "joystick_enable";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "joystick_enable";
+			PlayerPrefs.SetInt(key, 0);
 
-			unlocked = "tick_count";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "tick_count";
+			PlayerPrefs.SetInt(key, 0);
 
-			unlocked = "antal_count";
+			key = "antal_count";
 			// Starting balance comes from the inspector, 99999 by default.
-			PlayerPrefs.SetInt(unlocked, startAntal);
+			PlayerPrefs.SetInt(key, startAntal);
 
-			unlocked = "main_monsters_kills";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "main_monsters_kills";
+			PlayerPrefs.SetInt(key, 0);
 			
-			unlocked = "chal_monsters_kills";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "chal_monsters_kills";
+			PlayerPrefs.SetInt(key, 0);
 			
-			unlocked = "main_death_count";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "main_death_count";
+			PlayerPrefs.SetInt(key, 0);
 			
-			unlocked = "chal_death_count";
-			PlayerPrefs.SetInt(unlocked, 0);
+			key = "chal_death_count";
+			PlayerPrefs.SetInt(key, 0);
 
 			PlayerPrefs.SetInt("show_instraction)", 0);
 			// Main levels level_1..level_25.
 			for (int i = 1; i < 26; i ++) {
-				uname = string.Format("level_{0}", i);
+				string uname = string.Format("level_{0}", i);
 				ClearLevelInfo(uname);
 			}
 
@@ -153,9 +150,9 @@ public class game_first_start : MonoBehaviour {
 			ClearLevelInfo("challenge_level_4_1");
 		}
 
-		unlocked = "sound_enable";
+		key = "sound_enable";
 		// Read after the reset, so a first launch finds 1 and plays music.
-		bool isMusic = PlayerPrefs.GetInt(unlocked, 0) != 0;
+		bool isMusic = PlayerPrefs.GetInt(key, 0) != 0;
 		if (isMusic) {
 			music.audio.Play();
 		} else {

@@ -80,14 +80,14 @@ public class hero_script : MonoBehaviour {
 
 		bool buy = false;
 		bool en = false;
-		string unlocked = string.Empty;
+		string key = string.Empty;
 		// Items 1..7 map to items[0..6] and are shown only when both bought and enabled, so items
 		// needs at least 7 entries.
 		for (int i = 1; i < 8; i++) {
-			unlocked = string.Format("hero_item_{0}_buy", i);
-			buy = PlayerPrefs.GetInt(unlocked, 0) != 0;
-			unlocked = string.Format("hero_item_{0}_enable", i);
-			en = PlayerPrefs.GetInt(unlocked, 0) != 0;
+			key = string.Format("hero_item_{0}_buy", i);
+			buy = PlayerPrefs.GetInt(key, 0) != 0;
+			key = string.Format("hero_item_{0}_enable", i);
+			en = PlayerPrefs.GetInt(key, 0) != 0;
 			if (buy && en) {
 				items[i-1].active = true;
 			}

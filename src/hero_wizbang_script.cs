@@ -44,10 +44,10 @@ using UnityEngine;
             {
                 if (coll.gameObject.tag == "enemy")
                 {
-                    base_enemy_script r = coll.gameObject.GetComponent<base_enemy_script>();
+                    base_enemy_script enemy = coll.gameObject.GetComponent<base_enemy_script>();
                     // Every object tagged "enemy" must carry base_enemy_script, otherwise this
                     // call fails.
-                    r.Damage(damage);
+                    enemy.Damage(damage);
                 }
                 Vector3 pos = transform.position;
                 pos.z = -8f;

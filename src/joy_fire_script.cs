@@ -58,10 +58,10 @@ public class joy_fire_script : MonoBehaviour {
 								fireCounter=0;
 								Vector3 p=hero.position;
 								p.z=-9;
-								hero_wizbang_script h=Instantiate(prefabWizbang, p, prefabWizbang.transform.rotation) as hero_wizbang_script;
+								hero_wizbang_script shot=Instantiate(prefabWizbang, p, prefabWizbang.transform.rotation) as hero_wizbang_script;
 								// Button index sets the shot direction, so the buttons array order
 								// must match 0, 90, 180 and 270 degrees.
-								h.SetStartParams(hero.position, j*90, gInfo.wSpeed, gInfo.wDamage);
+								shot.SetStartParams(hero.position, j*90, gInfo.wSpeed, gInfo.wDamage);
 							break;
 						}
 					}

@@ -31,7 +31,7 @@ public class laser_script : MonoBehaviour {
 	private float rotationCounter;
 
 	public bool isCommandMoving= false;
-	private bool commanMove= false;
+	private bool commandMove= false;
 
 	private game_pause_script pause;
 	private game_information_script gInf;
@@ -71,7 +71,7 @@ public class laser_script : MonoBehaviour {
 				MoveLaser();
 				// A command-driven laser rotates only between a MoveCommand call and the end of
 				// its arc.
-				if ((!isCommandMoving) || (isCommandMoving && commanMove)) {RotateLaser ();}
+				if ((!isCommandMoving) || (isCommandMoving && commandMove)) {RotateLaser ();}
 
 				// An inactive laser has zero length, so its collider and line collapse to the
 				// origin.
@@ -86,14 +86,14 @@ public class laser_script : MonoBehaviour {
 				UpdatePaths();
 				collid.SetPath(0, paths);
 
-				Vector3 LinePos = new Vector3 (transform.position.x, transform.position.y , -2);
-				line.SetPosition (0, LinePos);
+				Vector3 linePos = new Vector3 (transform.position.x, transform.position.y , -2);
+				line.SetPosition (0, linePos);
 
 				// This gives the local +y direction. For z = 90, angle is 270 and the direction is
 				// (-1, 0).
 				float angle = 360-transform.eulerAngles.z;
-				LinePos = new Vector3 (transform.position.x + Mathf.Sin (angle*Mathf.Deg2Rad) * maxLength, transform.position.y + Mathf.Cos (angle*Mathf.Deg2Rad) * maxLength, -1);
-				line.SetPosition (1, LinePos);
+				linePos = new Vector3 (transform.position.x + Mathf.Sin (angle*Mathf.Deg2Rad) * maxLength, transform.position.y + Mathf.Cos (angle*Mathf.Deg2Rad) * maxLength, -1);
+				line.SetPosition (1, linePos);
 			} 
 		}
 	}
@@ -191,7 +191,7 @@ public class laser_script : MonoBehaviour {
 				// In command mode, rotation also stops here until the next MoveCommand.
 				if(rotationCounter>=angl1+angl2)
 				{
-					if(isCommandMoving)commanMove=false;
+					if(isCommandMoving)commandMove=false;
 					isOnClockRotated=!isOnClockRotated;
 					rotationCounter=0;
 				}
@@ -206,6 +206,6 @@ public class laser_script : MonoBehaviour {
 	{
 		// on = true heads toward movingPoint2; false heads toward movingPoint1.
 		isMovingFrom1to2 = !on;
-		commanMove = true;
+		commandMove = true;
 	}
 }

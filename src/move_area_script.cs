@@ -123,26 +123,26 @@ public class move_area_script : MonoBehaviour {
 	/// gives 4.
 	/// </summary>
 	int GetSqrIndex(float dx, float dy, float r) {
-		int rez = 0;
+		int result = 0;
 		float half = r/2;
-		float isHalf = half*3;
-		if (dx <= -half && dx > -isHalf && dy >= half && dy < isHalf) {
-			rez = 1;
-		}else if (dx <= half && dx > -half && dy >= half && dy < isHalf) {
-			rez = 2;
-		}else if (dx >= half && dx < isHalf && dy >= half && dy < isHalf) {
-			rez = 3;
-		}else if (dx >= half && dx < isHalf && dy >= -half && dy < half) {
-			rez = 4;
-		}else if (dx >= half && dx < isHalf && dy <= -half && dy > -isHalf) {
-			rez = 5;
-		}else if (dx >= -half && dx < half && dy <= -half && dy > -isHalf) {
-			rez = 6;
-		}else if (dx <= -half && dx > -isHalf && dy <= -half && dy > -isHalf) {
-			rez = 7;
-		}else if (dx <= -half && dx > -isHalf && dy >= -half && dy < half) {
-			rez = 8;
+		float oneAndHalf = half*3;
+		if (dx <= -half && dx > -oneAndHalf && dy >= half && dy < oneAndHalf) {
+			result = 1;
+		}else if (dx <= half && dx > -half && dy >= half && dy < oneAndHalf) {
+			result = 2;
+		}else if (dx >= half && dx < oneAndHalf && dy >= half && dy < oneAndHalf) {
+			result = 3;
+		}else if (dx >= half && dx < oneAndHalf && dy >= -half && dy < half) {
+			result = 4;
+		}else if (dx >= half && dx < oneAndHalf && dy <= -half && dy > -oneAndHalf) {
+			result = 5;
+		}else if (dx >= -half && dx < half && dy <= -half && dy > -oneAndHalf) {
+			result = 6;
+		}else if (dx <= -half && dx > -oneAndHalf && dy <= -half && dy > -oneAndHalf) {
+			result = 7;
+		}else if (dx <= -half && dx > -oneAndHalf && dy >= -half && dy < half) {
+			result = 8;
 		}
-		return rez;
+		return result;
 	}
 }

@@ -84,10 +84,10 @@ public class one_eye_enemy_script : base_enemy_script {
 								// GetAngle subtracts.
 								pos.y +=0.344f;
 								pos.z = -8;
-								canon_wizbang_script w8 = Instantiate(prefabWizbang, pos, prefabWizbang.transform.rotation) as canon_wizbang_script;
+								canon_wizbang_script shot = Instantiate(prefabWizbang, pos, prefabWizbang.transform.rotation) as canon_wizbang_script;
 								// GetAngle counts counterclockwise and this flips it to clockwise:
 								// a GetAngle of 315 (up-right) becomes 45.
-								w8.SetStartParams(pos, 360-GetAngle(), wizbangSpeed, "enemy");
+								shot.SetStartParams(pos, 360-GetAngle(), wizbangSpeed, "enemy");
 								attackCounter = -1;
 							}
 						}

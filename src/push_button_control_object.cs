@@ -23,13 +23,13 @@ public class push_button_control_object : MonoBehaviour {
 			for (int i = 0; i < numbers.Length; i++) {
 				numbers[i] = i;
 			}
-			int rnd, dump;
+			int rnd, swap;
 			for (int i = 0; i < numbers.Length; i++) {
 				// Each slot swaps with a slot at or after it, so every order is equally likely.
 				rnd = Random.Range(i, numbers.Length);
-				dump = numbers[rnd];
+				swap = numbers[rnd];
 				numbers[rnd] = numbers[i];
-				numbers[i] = dump;
+				numbers[i] = swap;
 			}
 		}
 		else {

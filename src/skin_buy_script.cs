@@ -83,11 +83,11 @@ private buttonState state;
 		
 		// Hover growth of 0.1 is undone on exit; if the pause state changes in between, the scale
 		// can drift.
-		Vector3 pos = transform.localScale;
-		pos.x += 0.1f;
-		pos.y += 0.1f;
+		Vector3 scale = transform.localScale;
+		scale.x += 0.1f;
+		scale.y += 0.1f;
 		
-		transform.localScale = pos;		
+		transform.localScale = scale;		
 		}
 	}
 	
@@ -97,11 +97,11 @@ private buttonState state;
 		if (state != buttonState.bsHiding &&
 		 state != buttonState.bsOpening)
 		{
-		Vector3 pos = transform.localScale;
-		pos.x -= 0.1f;
-		pos.y -= 0.1f;
+		Vector3 scale = transform.localScale;
+		scale.x -= 0.1f;
+		scale.y -= 0.1f;
 		
-		transform.localScale = pos;		
+		transform.localScale = scale;		
 		}
 	}
 }

@@ -58,9 +58,9 @@ public class star_script : MonoBehaviour {
 	
 	private void SetTransparent()
 	{
-		SpriteRenderer curSrpite = GetComponent<SpriteRenderer>();
-		Color newColor = new Color(curSrpite.color.r,curSrpite.color.g,curSrpite.color.b,transparent);
-		curSrpite.color = newColor;
+		SpriteRenderer curSprite = GetComponent<SpriteRenderer>();
+		Color newColor = new Color(curSprite.color.r,curSprite.color.g,curSprite.color.b,transparent);
+		curSprite.color = newColor;
 	}
 	
 	private void SetRotation()

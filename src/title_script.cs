@@ -65,11 +65,11 @@ public class title_script : MonoBehaviour {
 	else
 	{
 	// Only z changes here; the title's x and y are kept.
-	Vector3 scale = transform.position;
+	Vector3 pos = transform.position;
 	
 	if (st == states.s1)
 		{
-			scale.z = -7;
+			pos.z = -7;
 			animateCounter = 0;
 			st = states.s2;
 			
@@ -78,7 +78,7 @@ public class title_script : MonoBehaviour {
 		else
 			if (st == states.s2)
 			{
-				scale.z = -5;
+				pos.z = -5;
 				animateCounter = 0;
 				st = states.s3;
 				
@@ -87,7 +87,7 @@ public class title_script : MonoBehaviour {
 			else
 				if (st == states.s3)
 				{
-					scale.z = -7;
+					pos.z = -7;
 					animateCounter = 0;
 					st = states.s4;
 					
@@ -96,7 +96,7 @@ public class title_script : MonoBehaviour {
 				else
 				if (st == states.s4)
 				{
-					scale.z = -5;
+					pos.z = -5;
 					animateCounter = 0;
 					st = states.s5;
 					
@@ -105,7 +105,7 @@ public class title_script : MonoBehaviour {
 				else
 				if (st == states.s5)
 				{
-					scale.z = -7;
+					pos.z = -7;
 					animateCounter = 0;
 					st = states.s6;
 					
@@ -114,7 +114,7 @@ public class title_script : MonoBehaviour {
 				else
 				if (st == states.s6)
 				{
-					scale.z = -5;
+					pos.z = -5;
 					animateCounter = 0;
 					st = states.s7;
 					
@@ -125,14 +125,14 @@ public class title_script : MonoBehaviour {
 				{
 					// The last step leaves the title at -9 and stops the sequence until repeat
 					// restarts it.
-					scale.z = -9;
+					pos.z = -9;
 					animateCounter = 0;
 					st = states.sNone;
 					
 					animateTime = 0;
 				}
 			
-	transform.position = scale;
+	transform.position = pos;
 	}
 	}
 	else
