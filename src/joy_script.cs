@@ -43,7 +43,7 @@ public class joy_script : MonoBehaviour {
 				x=p2.x-p1.x;
 				y=p2.y-p1.y;
 				length=Mathf.Sqrt(x*x+y*y);
-				speed=2;
+				speed=maxSpeed;
 				if(length>0)
 				{
 				// Normalise the offset to length size, so speed does not depend on how far the
@@ -71,7 +71,7 @@ public class joy_script : MonoBehaviour {
 			if(length<=size && length>0.1f)
 			{
 				joyArrow.transform.position=p;
-				speed=2;
+				speed=maxSpeed;
 				if(length>0)
 				{
 				y=y*size/length;
