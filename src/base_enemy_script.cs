@@ -14,7 +14,8 @@ public class base_enemy_script : MonoBehaviour {
 	protected game_information_script gInf;
 	
 	/// <summary>
-	/// Lowers health; at 0 or below the enemy is no longer alive and its script runs its dying branch.
+	/// Lowers health; at 0 or below the enemy is no longer alive and its script runs its dying
+	/// branch.
 	/// </summary>
 	public void Damage(int damage){
 		health-=damage;

@@ -17,7 +17,8 @@ public class portal_enemy_script : MonoBehaviour {
 				if(rnd >= portals.Length) {
 					rnd = 0;
 				}
-				// Another portal as destination ignores its next trigger so the arrival does not teleport again.
+				// Another portal as destination ignores its next trigger, so the arrival does not
+				// teleport again.
 				if (portals[rnd] != this) portals[rnd].isActive = false;
 				Vector3 pos = portals[rnd].transform.position;
 				pos.y += 0.4f;
